@@ -539,7 +539,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                     // With grouping separators off, commas are stripped unless the breadcrumb
                     // connector itself contains a comma.
                     renderText = !parent.EnableGroupingSeparator ? (!connectorText.Contains(",", this.comparison)) ? renderText.Replace(",", string.Empty, this.comparison) : renderText : renderText;
-                    var itemFont = (!isLeafLevelItem) ? parent.Levels[itemLevel].HeaderStyle : (parent.LeafItemSettings != null) ? parent.LeafItemSettings.LabelStyle : null;
+                    TreeMapFontSettings? itemFont = (!isLeafLevelItem) ? parent.Levels[itemLevel].HeaderStyle : (parent.LeafItemSettings != null) ? parent.LeafItemSettings.LabelStyle : null;
                     FontSetting textStyle = new FontSetting();
 
                     if (itemFont != null)

@@ -905,7 +905,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
         /// <summary>
         /// To calculate the properties and render the Title
         /// </summary>
-        internal void RenderTitle(string type, Rect bounds)
+        internal void RenderTitle(string type, Rect bounds = null)
         {
             var height = 0d;
             MarginSetting margin = new MarginSetting();
