@@ -1404,7 +1404,9 @@ namespace Syncfusion.Blazor.TreeMap
                 Height = 450,
                 Width = 650
             };
-            bool isLevelColorMapping = false;
+            // Leaf colour mappings register after the first static pass as level ones do, so
+            // they count alike.
+            bool isLevelColorMapping = this.LeafItemSettings?.ColorMapping?.Count > 0;
             // AvailableSize is always null on a freshly created renderer, so the checks below
             // decide whether to render.
             if (this.Renderer.AvailableSize == null)
@@ -1420,8 +1422,8 @@ namespace Syncfusion.Blazor.TreeMap
                     }
                 }
 
-                // When level colour mappings turn up after levels were seen, the level flag is
-                // reset once so the render below runs again with the mappings.
+                // When level or leaf colour mappings turn up after levels were seen, the level
+                // flag is reset once so the render below runs again with the mappings.
                 if (isLevelColorMapping && this.isStaticLevel && !this.isStaticLevelColorMapping)
                 {
                     if (!this.isStaticLevelColorMapping)
