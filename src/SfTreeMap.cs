@@ -820,7 +820,6 @@ namespace Syncfusion.Blazor.TreeMap
                 ResizeEventArgs args = new ResizeEventArgs();
                 args.PreviousSize = new System.Drawing.SizeF((float)this.Renderer!.AvailableSize.Width, (float)this.Renderer!.AvailableSize.Height);
                 args.CurrentSize = new SizeF((float)width, (float)height);
-                args.CurrentSize = new SizeF((float)this.Renderer!.AvailableSize.Width, (float)this.Renderer!.AvailableSize.Height);
                 await this.Events.Resizing.InvokeAsync(args);
             }
 
