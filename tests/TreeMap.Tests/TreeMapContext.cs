@@ -5,6 +5,7 @@ using Bunit;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
 using Syncfusion.Blazor;
+using Syncfusion.Blazor.TreeMap;
 using Syncfusion.Blazor.TreeMap.Internal;
 
 namespace TreeMap.Tests
@@ -23,6 +24,17 @@ namespace TreeMap.Tests
             this.JSInterop.SetupModule("./_content/TreeMap/treemap.js");
             this.JSInterop.Setup<BrowserType>("sfBlazor.Treemap.initialize", _ => true).SetResult(new BrowserType { Width = 600, Height = 450 });
         }
+
+        /// <summary>
+        /// The TreeMap a test rendered.
+        /// </summary>
+        protected static SfTreeMap<Sale> Map(IRenderedComponent<IComponent> cut) => cut.FindComponent<SfTreeMap<Sale>>().Instance;
+
+        /// <summary>
+        /// The id of the shape of the item labelled <paramref name="label"/>, as the script sends it.
+        /// </summary>
+        protected static string ShapeId(IRenderedComponent<IComponent> cut, string label) =>
+            cut.FindAll("g[id$='_Group']").First(g => g.GetAttribute("aria-label") == label).QuerySelector("path")!.Id!;
 
         /// <summary>
         /// The bounds (x, y, width, height) of an SVG path made of M/L commands.
