@@ -34,7 +34,7 @@ namespace TreeMap.Tests
         /// The id of the shape of the item labelled <paramref name="label"/>, as the script sends it.
         /// </summary>
         protected static string ShapeId(IRenderedComponent<IComponent> cut, string label) =>
-            cut.FindAll("g[id$='_Group']").First(g => g.GetAttribute("aria-label") == label).QuerySelector("path")!.Id!;
+            cut.FindAll("g[id*='_Item_Index_'][id$='_Group']").First(g => g.GetAttribute("aria-label") == label).QuerySelector("path")!.Id!;
 
         /// <summary>
         /// The bounds (x, y, width, height) of an SVG path made of M/L commands.
