@@ -1735,9 +1735,9 @@ namespace Syncfusion.Blazor.TreeMap
         /// <returns>Dispose.</returns>
         protected override void Dispose(bool disposing)
         {
-            base.Dispose(disposing);
             if (disposing)
             {
+                // The base marks the component disposed, so it is disposed last.
                 if (!this.IsDisposed)
                 {
                     // Not awaited, so disposal does not wait for the client to finish cleaning up.
@@ -1764,6 +1764,8 @@ namespace Syncfusion.Blazor.TreeMap
                 this.Palette = this.palette = null;
                 this.ElementInfo = null;
             }
+
+            base.Dispose(disposing);
         }
     }
 }
