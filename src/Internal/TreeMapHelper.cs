@@ -350,6 +350,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                 case nameof(Theme.BootstrapDark):
                 case nameof(Theme.FabricDark):
                 case nameof(Theme.MaterialDark):
+                case nameof(Theme.Bootstrap4Dark):
                     // These dark themes take their background from the first switch, so
                     // BootstrapDark, FabricDark and MaterialDark get an empty background here.
                     themeStyle = new ThemeStyle() { BackgroundColor = backGround, TitleFontColor = "#FFFFFF", SubTitleFontColor = "#FFFFFF", TooltipFillColor = "#363F4C", TooltipFontColor = "#ffffff", TooltipFontSize = "13px", LegendTitleColor = "#DADADA", LegendTextColor = "#DADADA", FontFamily = "Roboto, Noto, Sans-serif" };

@@ -155,7 +155,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
         /// </summary>
         private void GetColorMappingType()
         {
-            if (treeMap.LeafItemSettings.ColorMapping != null && treeMap.LeafItemSettings.ColorMapping.Count > 0)
+            if (treeMap.LeafItemSettings?.ColorMapping != null && treeMap.LeafItemSettings.ColorMapping.Count > 0)
             {
                 if (!string.IsNullOrEmpty(treeMap.EqualColorValuePath))
                 {

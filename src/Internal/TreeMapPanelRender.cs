@@ -622,11 +622,10 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                     {
                         item.Path = helper.GetPath(rect);
                         item.TablIndex = Render.ElementIndex;
-                        // Changed text is formatted again from the data, so the handler's own
-                        // string is not used as given.
+                        // Changed text has its ${field} placeholders filled from the item's data.
                         if (itemArgs.Text != renderText)
                         {
-                            itemArgs.Text = helper.TextFormatter(format, item.Data);
+                            itemArgs.Text = helper.TextFormatter(itemArgs.Text, item.Data);
                         }
 
                         RenderItemText(itemArgs.Text, item, textStyle, rect, position, item.ID, connectorText);
