@@ -711,9 +711,9 @@ namespace Syncfusion.Blazor.TreeMap.Internal
         /// <param name="rect">The rect value.</param>
         internal string DrawInteractivePointer(Rect rect)
         {
-            // Auto orientation becomes horizontal for Top or Auto positions and vertical for all
-            // others.
-            var orientation = parent!.LegendSettings!.Orientation == LegendOrientation.Auto ? (parent!.LegendSettings.Position == LegendPosition.Top || parent!.LegendSettings.Position == LegendPosition.Auto ? LegendOrientation.Horizontal : LegendOrientation.Vertical) : parent!.LegendSettings.Orientation;
+            // Auto orientation becomes horizontal for Top, Bottom or Auto positions and vertical
+            // for all others.
+            var orientation = parent!.LegendSettings!.Orientation == LegendOrientation.Auto ? (parent!.LegendSettings.Position == LegendPosition.Top || parent!.LegendSettings.Position == LegendPosition.Bottom || parent!.LegendSettings.Position == LegendPosition.Auto ? LegendOrientation.Horizontal : LegendOrientation.Vertical) : parent!.LegendSettings.Orientation;
             // Once the legend position has been changed automatically, the pointer is always drawn
             // horizontally.
             orientation = parent.TreeMapLegend!.IsPositionAutoChanged ? LegendOrientation.Horizontal : orientation;

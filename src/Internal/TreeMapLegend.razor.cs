@@ -334,7 +334,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                         LevelOrderName = item.LevelOrderName,
                     };
                     // The border must be set before DrawSymbol and the rendering event. The event
-                    // is given the item's ShapeBorder values.
+                    // is given the border the item is drawn with (StrokeColor and StrokeWidth).
                     SetShapeBorderSetting(legendItem);
 
                     var shapeRect = new Rect { X = item.Shape.X, Y = item.Shape.Y, Height = item.Shape.Height, Width = item.Shape.Width };
@@ -352,8 +352,8 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                         Shape = this.TreeMap.LegendSettings.Shape,
                         ShapeBorder = new LegendShapeBorder()
                         {
-                            Color = legendItem.ShapeBorder.Color,
-                            Width = legendItem.ShapeBorder.Width,
+                            Color = legendItem.StrokeColor,
+                            Width = legendItem.StrokeWidth,
                         }
                     };
 
@@ -363,8 +363,8 @@ namespace Syncfusion.Blazor.TreeMap.Internal
 
                     legendItem.Fill = legendEvents.Fill;
                     legendItem.ImageUrl = legendEvents.ImageUrl;
-                    legendItem.ShapeBorder.Color = legendEvents.ShapeBorder.Color;
-                    legendItem.ShapeBorder.Width = legendEvents.ShapeBorder.Width;
+                    legendItem.StrokeColor = legendEvents.ShapeBorder.Color;
+                    legendItem.StrokeWidth = legendEvents.ShapeBorder.Width;
                     LegendItems.Add(legendItem);
                 }
 
@@ -767,7 +767,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
         private string LegendGradientColor(ColorMappingSetting colorMap, int legendIndex)
         {
             // A gradient definition is added only when there are at least two colors. The returned
-            // url always uses the "linear_" + index ID.
+            // url always uses the map's ID + "_linear_" + index ID.
             if (colorMap.Color.Count > 1)
             {
                 var gradientPanel = new List<GradientInfo>();
@@ -790,7 +790,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
 
                 gradientElement.Add(new GradientBounds()
                 {
-                    ID = "linear_" + legendIndex.ToString() + string.Empty,
+                    ID = this.TreeMap.Renderer.RenderID + "_linear_" + legendIndex.ToString() + string.Empty,
                     X1 = "0",
                     Y1 = "0",
                     X2 = x2,
@@ -798,7 +798,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                     Panel = gradientPanel
                 });
             }
-            return "url(#" + "linear_" + legendIndex.ToString() + ")";
+            return "url(#" + this.TreeMap.Renderer.RenderID + "_linear_" + legendIndex.ToString() + ")";
         }
 
         private void PageChanged()
@@ -933,7 +933,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
             LegendDataInfo legendDataInfo = new LegendDataInfo();
             string legendService = string.Empty;
             string legendText = string.Empty;
-            int legendCollectionIndex = 0;
+            int legendCollectionIndex = this.legendCollection.Count;
             for (int i = 0; i < data.Count; i++)
             {
                 var legendFill = string.Empty;
@@ -1051,7 +1051,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                         singlelegend.ActualValue = legendService;
                         singlelegend.LegendName = legendText;
                         // Multi-color range mappings without an interactive gradient get a
-                        // "linear_" gradient, keyed by this call's running entry index.
+                        // "_linear_" gradient, keyed by the map's ID and the entry's index in the legend.
                         singlelegend.LegendFill = mapping.Color.Count > 1 && gradientElement == null && string.IsNullOrEmpty(mapping.MapValue) ? LegendGradientColor(mapping, legendCollectionIndex) : legendFill;
                         singlelegend.Name = data[i].Name;
                         singlelegend.GradientElement = gradientElement;
