@@ -671,12 +671,9 @@ namespace Syncfusion.Blazor.TreeMap
                 this.StateHasChanged();
             }
 
-            if (!this.isResize)
-            {
-                // Label/header template sizes are measured on the client only after the render
-                // that creates the template elements.
-                await this.MeasureLabelTemplateText();
-            }
+            // Label/header template sizes are measured on the client only after the render that
+            // creates or moves the template elements, a resize's among them.
+            await this.MeasureLabelTemplateText();
 
             if (!this.isResize && this.Events?.Loaded.HasDelegate == true)
             {
@@ -812,8 +809,7 @@ namespace Syncfusion.Blazor.TreeMap
         [EditorBrowsable(EditorBrowsableState.Never)]
         public async Task TriggerResize(double width, double height, bool isIE)
         {
-            // Marks the next render as a resize: no Load/Loaded events, no regrouping, no template
-            // measuring.
+            // Marks the next render as a resize: no Load/Loaded events, no regrouping.
             this.UpdateProperties();
             if (this.Events?.Resizing.HasDelegate == true)
             {
@@ -883,6 +879,7 @@ namespace Syncfusion.Blazor.TreeMap
                 // matched to an item.
                 await this.Renderer!.ProcessDrillDown(elementId, labelText?.Trim(), isRightClick);
                 this.StateHasChanged();
+                await this.MeasureLabelTemplateText();
             }
         }
 

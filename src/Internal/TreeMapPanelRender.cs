@@ -215,9 +215,13 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                 }
 
                 // The position advances even when no Rect was set, so the following items also
-                // start past the edge.
+                // start past the edge. As in the squarified layout, weights of 0 or less are not
+                // rendered.
                 currentPosition += area;
-                RenderItems.Add(collection[i]);
+                if (collection[i].Weight > 0)
+                {
+                    RenderItems.Add(collection[i]);
+                }
             }
 
             return collection;
@@ -369,9 +373,10 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                 // alone leaves every item as a group.
                 item.IsLeafItem = levels == null || ((Render.IsHierarchicalData) ? levelIndex == levels.Count : (!string.IsNullOrEmpty(labelPath) && levelIndex == levels.Count));
                 // Top-level items are identified by matching LevelOrderName against the root data
-                // collection.
+                // collection. A parent that was never laid out (an initial drill below the top
+                // level) stands as the panel area.
                 bool isRoot = Render.DataCollection.Any(x => x.LevelOrderName.Equals(item.LevelOrderName, this.comparison));
-                Rect parentRect = (isRoot || item.Parent == null) ? panelArea : item.Parent.FirstOrDefault().Rect;
+                Rect parentRect = (isRoot || item.Parent == null) ? panelArea : item.Parent.FirstOrDefault().Rect ?? panelArea;
                 double padding = item.IsLeafItem ? (leafItemSettings != null ? leafItemSettings.Padding : 10) : levels[levelIndex].GroupPadding;
                 // A wide container stacks the row top to bottom in one column. A tall one lays it
                 // out left to right in one row.

@@ -265,12 +265,20 @@ namespace Syncfusion.Blazor.TreeMap.Internal
             {
                 int elementIndex = -1;
                 var isLevelExist = false;
+                var drilledItemBefore = this.DrilledItem;
                 this.DrilledItem = new List<DataInfo>();
                 var drillLevelValues = new LevelValue();
                 // The renderer id is split on underscores and the seventh part is read as the
                 // index into PanelRender.RenderItems; the id format must keep that part in that
                 // place.
                 var drilledItems = PanelRender.RenderItems.ElementAt(int.Parse(id.Split("_")[6]));
+                // A cancelled drill puts back what the drill changes below: the drilled flags of
+                // the clicked item, the recorded levels' items and their parents, the recorded
+                // levels and the root state.
+                var touchedItems = DrilledLevelItems.Select(x => x.ProcessedData).Append(drilledItems).Where(x => x != null).ToList();
+                var drilledBefore = touchedItems.Concat(touchedItems.Where(x => x.Parent?.Count > 0).Select(x => x.Parent.First())).Distinct().ToDictionary(x => x, x => x.IsDrilled);
+                var levelsBefore = new List<DataInfo>(DrilledLevelItems);
+                var rootBefore = (this.IsRoot, this.Data);
 
                 if (Parent.EnableBreadcrumb)
                 {
@@ -382,10 +390,22 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                         args.GroupName = drilledItems.Name;
                     }
 
-                    // OnDrillStart may cancel; when it does, layout and legend are not redone, but
-                    // DrillCompleted still fires and the level is still recorded below.
+                    // OnDrillStart may cancel; when it does, the drill state is put back as it was
+                    // and neither DrillCompleted nor a new level follows.
                     await SfBaseUtils.InvokeEvent(Parent.Events?.OnDrillStart, args);
-                    if (!args.Cancel)
+                    if (args.Cancel)
+                    {
+                        foreach (var state in drilledBefore)
+                        {
+                            state.Key.IsDrilled = state.Value;
+                        }
+
+                        DrilledLevelItems = levelsBefore;
+                        this.DrilledItem = drilledItemBefore;
+                        (this.IsRoot, this.Data) = rootBefore;
+                        return;
+                    }
+                    else
                     {
                         // CurrentLevel is the group index of the drilled item when drilling by
                         // click, the breadcrumb level when a breadcrumb label was chosen, and -1
@@ -1027,7 +1047,10 @@ namespace Syncfusion.Blazor.TreeMap.Internal
             // Leaf items take their template position from the leaf settings; others from their
             // group's level, so GroupIndex must be a valid level index.
             string pos = item.IsLeafItem ? Parent.LeafItemSettings.TemplatePosition.ToString() : Parent.Levels[item.GroupIndex].TemplatePosition.ToString();
-            return Helper.FindLabelLocation(item.Rect, pos, currentSize, "Template", false);
+            // FindLabelLocation reads a template's Width and Height as the right and bottom edges,
+            // as the squarified layout stores them; slice-and-dice stores sizes.
+            Rect rect = Parent.LayoutType == LayoutMode.Squarified ? item.Rect : new Rect() { X = item.Rect.X, Y = item.Rect.Y, Width = item.Rect.X + item.Rect.Width, Height = item.Rect.Y + item.Rect.Height };
+            return Helper.FindLabelLocation(rect, pos, currentSize, "Template", false);
         }
 
         /// <summary>
