@@ -1051,7 +1051,8 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                         singlelegend.ActualValue = legendService;
                         singlelegend.LegendName = legendText;
                         // Multi-color range mappings without an interactive gradient get a
-                        // "_linear_" gradient, keyed by the map's ID and the entry's index in the legend.
+                        // "_linear_" gradient, keyed by the map's ID and the entry's index in the
+                        // legend.
                         singlelegend.LegendFill = mapping.Color.Count > 1 && gradientElement == null && string.IsNullOrEmpty(mapping.MapValue) ? LegendGradientColor(mapping, legendCollectionIndex) : legendFill;
                         singlelegend.Name = data[i].Name;
                         singlelegend.GradientElement = gradientElement;
