@@ -1029,7 +1029,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
 
                         var gradient_param = new GradientBounds()
                         {
-                            ID = "groupIndex_" + data[i].GroupIndex.ToString() + "_colorIndex_" + gradientCount.ToString(),
+                            ID = this.TreeMap.Renderer.RenderID + "_groupIndex_" + data[i].GroupIndex.ToString() + "_colorIndex_" + gradientCount.ToString(),
                             X1 = "0",
                             Y1 = "0",
                             X2 = x2,
