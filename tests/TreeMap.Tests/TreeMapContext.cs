@@ -8,6 +8,10 @@ using Syncfusion.Blazor;
 using Syncfusion.Blazor.TreeMap;
 using Syncfusion.Blazor.TreeMap.Internal;
 
+// The renderer's character-size cache is static and each map's disposal clears it, so maps
+// rendered on parallel threads would clear it under one another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace TreeMap.Tests
 {
     /// <summary>
