@@ -47,6 +47,11 @@ namespace Syncfusion.Blazor.TreeMap.Internal
         private Rect panelArea = new Rect();
 
         /// <summary>
+        /// Gets the outer area of the current layout.
+        /// </summary>
+        internal Rect PanelArea => this.panelArea;
+
+        /// <summary>
         /// Gets or sets the comparison.
         /// </summary>
         private StringComparison comparison = StringComparison.InvariantCulture;

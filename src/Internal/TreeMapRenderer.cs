@@ -1049,7 +1049,19 @@ namespace Syncfusion.Blazor.TreeMap.Internal
             string pos = item.IsLeafItem ? Parent.LeafItemSettings.TemplatePosition.ToString() : Parent.Levels[item.GroupIndex].TemplatePosition.ToString();
             // FindLabelLocation reads a template's Width and Height as the right and bottom edges,
             // as the squarified layout stores them; slice-and-dice stores sizes.
-            Rect rect = Parent.LayoutType == LayoutMode.Squarified ? item.Rect : new Rect() { X = item.Rect.X, Y = item.Rect.Y, Width = item.Rect.X + item.Rect.Width, Height = item.Rect.Y + item.Rect.Height };
+            Rect rect = Parent.LayoutType == LayoutMode.Squarified ? new Rect() { X = item.Rect.X, Y = item.Rect.Y, Width = item.Rect.Width, Height = item.Rect.Height } : new Rect() { X = item.Rect.X, Y = item.Rect.Y, Width = item.Rect.X + item.Rect.Width, Height = item.Rect.Y + item.Rect.Height };
+            // The template is mirrored within the panel area, as its item is drawn.
+            Rect area = PanelRender.PanelArea;
+            if (Parent.RenderDirection == RenderingMode.TopRightBottomLeft || Parent.RenderDirection == RenderingMode.BottomRightTopLeft)
+            {
+                (rect.X, rect.Width) = ((2 * area.X) + area.Width - rect.Width, (2 * area.X) + area.Width - rect.X);
+            }
+
+            if (Parent.RenderDirection == RenderingMode.BottomLeftTopRight || Parent.RenderDirection == RenderingMode.BottomRightTopLeft)
+            {
+                (rect.Y, rect.Height) = ((2 * area.Y) + area.Height - rect.Height, (2 * area.Y) + area.Height - rect.Y);
+            }
+
             return Helper.FindLabelLocation(rect, pos, currentSize, "Template", false);
         }
 

@@ -197,7 +197,11 @@
                 element.dataset.left = parseFloat(element.style.left) || 0;
                 element.dataset.top = parseFloat(element.style.top) || 0;
             }
-            var width = element.offsetWidth, height = element.offsetHeight;
+            // Measured from the container's left edge, so one anchored near the right edge is not
+            // narrowed (and wrapped) by the space left of it; the size is kept unrounded, so the
+            // element placed by it still fits.
+            element.style.left = '0px';
+            var size = element.getBoundingClientRect(), width = size.width, height = size.height;
             var left = element.dataset.left - (position.indexOf('Left') > -1 ? 0 : position.indexOf('Right') > -1 ? width : width / 2);
             var top = element.dataset.top - (position.indexOf('Top') > -1 ? 0 : position.indexOf('Bottom') > -1 ? height : height / 2);
             element.style.left = left + 'px';
