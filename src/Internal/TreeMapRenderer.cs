@@ -1049,17 +1049,17 @@ namespace Syncfusion.Blazor.TreeMap.Internal
             string pos = item.IsLeafItem ? Parent.LeafItemSettings.TemplatePosition.ToString() : Parent.Levels[item.GroupIndex].TemplatePosition.ToString();
             // FindLabelLocation reads a template's Width and Height as the right and bottom edges,
             // as the squarified layout stores them; slice-and-dice stores sizes.
-            Rect rect = Parent.LayoutType == LayoutMode.Squarified ? new Rect() { X = item.Rect.X, Y = item.Rect.Y, Width = item.Rect.Width, Height = item.Rect.Height } : new Rect() { X = item.Rect.X, Y = item.Rect.Y, Width = item.Rect.X + item.Rect.Width, Height = item.Rect.Y + item.Rect.Height };
+            Rect rect = Parent.LayoutType == LayoutMode.Squarified ? item.Rect : new Rect() { X = item.Rect.X, Y = item.Rect.Y, Width = item.Rect.X + item.Rect.Width, Height = item.Rect.Y + item.Rect.Height };
             // The template is mirrored within the panel area, as its item is drawn.
             Rect area = PanelRender.PanelArea;
             if (Parent.RenderDirection == RenderingMode.TopRightBottomLeft || Parent.RenderDirection == RenderingMode.BottomRightTopLeft)
             {
-                (rect.X, rect.Width) = ((2 * area.X) + area.Width - rect.Width, (2 * area.X) + area.Width - rect.X);
+                rect = new Rect() { X = (2 * area.X) + area.Width - rect.Width, Y = rect.Y, Width = (2 * area.X) + area.Width - rect.X, Height = rect.Height };
             }
 
             if (Parent.RenderDirection == RenderingMode.BottomLeftTopRight || Parent.RenderDirection == RenderingMode.BottomRightTopLeft)
             {
-                (rect.Y, rect.Height) = ((2 * area.Y) + area.Height - rect.Height, (2 * area.Y) + area.Height - rect.Y);
+                rect = new Rect() { X = rect.X, Y = (2 * area.Y) + area.Height - rect.Height, Width = rect.Width, Height = (2 * area.Y) + area.Height - rect.Y };
             }
 
             return Helper.FindLabelLocation(rect, pos, currentSize, "Template", false);
