@@ -76,7 +76,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
             // A hover over an element that is already part of the current selection produces no
             // highlight, so the selection styling is left untouched; the lists were still cleared
             // above, so the caller receives empty highlight data.
-            int selectionID = SelectionItemDetails.Count > 0 ? SelectionItemDetails.FindIndex(o => o.ID.Contains(elementId)) : -1;
+            int selectionID = SelectionItemDetails.Count > 0 ? SelectionItemDetails.FindIndex(o => o.ID.Equals(elementId, StringComparison.Ordinal)) : -1;
             if (selectionID == -1)
             {
                 if (elementId.Contains("_Item_Index", StringComparison.InvariantCulture))
@@ -316,10 +316,9 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                 {
                     DataInfo item = treeMap.Renderer.PanelRender.RenderItems[i];
                     // The part of the level order name before the first '#' names the top-level
-                    // group, and every render item whose name contains it is taken, including the
-                    // item itself. This is a substring test, so a group name contained in another
-                    // group's name also matches that group.
-                    if (item.LevelOrderName.Contains(data.LevelOrderName.Split('#')[0], StringComparison.InvariantCulture))
+                    // group, and every render item of the same top-level group is taken, including
+                    // the item itself.
+                    if (item.LevelOrderName.Split('#')[0].Equals(data.LevelOrderName.Split('#')[0], StringComparison.InvariantCulture))
                     {
                         highlightId.Add(treemapID + item.ID);
                         itemDetails.Add(new ItemInfo { ID = treemapID + item.ID, Fill = item.Fill, Opacity = item.Opacity, BorderColor = item.Border.Color, BorderWidth = item.Border.Width });
