@@ -1137,21 +1137,25 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                     // Within one segment of width divide the fraction is measured from the stop;
                     // the branches below choose the two colours on either side of the value.
                     middlePer = rangeValue < colorRange[a].Range ? 1 - Math.Abs((rangeValue - colorRange[a].Range) / divide) : (rangeValue - colorRange[a].Range) / divide;
+                    // The loop stops at the segment that holds the value, so a later stop does not
+                    // overwrite its colours.
                     if (start < rangeValue && rangeValue <= colorRange[a].Range && a == 0)
                     {
                         endColorValue = gradColor;
+                        break;
                     }
                     else if (colorRange[a].Range <= rangeValue && rangeValue <= end && a == colorRange.Count - 1)
                     {
                         startColorValue = gradColor;
                     }
-                    else
+                    else if (rangeValue < colorRange[a + 1].Range)
                     {
                         // A value between two middle stops is blended from this stop towards the
                         // next one.
                         startColorValue = gradColor;
                         endColorValue = colorRange[a + 1].Color.StartsWith("#", comparison) ? colorRange[a + 1].Color : HexConverter(Color.FromName(colorRange[a + 1].Color));
-                        middlePer = Math.Abs((rangeValue - colorRange[a + 1].Range) / divide);
+                        middlePer = 1 - Math.Abs((rangeValue - colorRange[a + 1].Range) / divide);
+                        break;
                     }
                 }
             }
