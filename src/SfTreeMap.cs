@@ -688,13 +688,18 @@ namespace Syncfusion.Blazor.TreeMap
         private async Task GetCharSizeList()
         {
             List<string>? list = new List<string>();
-            foreach (var key in this.fontKeys)
+            // The key list is shared by every instance, so circuits rendering at the same time
+            // take turns with it.
+            lock (chartFontKeys!)
             {
-                // Only keys not yet measured by any instance are sent to the client.
-                if (!chartFontKeys!.Contains(key))
+                foreach (var key in this.fontKeys)
                 {
-                    list.Add(key);
-                    chartFontKeys.Add(key);
+                    // Only keys not yet measured by any instance are sent to the client.
+                    if (!chartFontKeys!.Contains(key))
+                    {
+                        list.Add(key);
+                        chartFontKeys.Add(key);
+                    }
                 }
             }
 
@@ -708,12 +713,10 @@ namespace Syncfusion.Blazor.TreeMap
                     var obj = JsonSerializer.Deserialize<List<Dictionary<string, Rect>>>(strValues);
                     for (int i = 0; i < obj?.Count; i++)
                     {
-                        // Indexing this.fontKeys by i assumes the result order matches the list;
-                        // when some keys were already cached, `list` is shorter than fontKeys, so
-                        // the suffix is paired by position in fontKeys, not in list.
+                        // The result order matches the list of keys that were sent.
                         obj[i].ToList().ForEach(keyValue =>
                            TreeMapRenderer.SizePerCharacter.TryAdd(
-                               keyValue.Key + "_" + this.fontKeys[i],
+                               keyValue.Key + "_" + list[i],
                                new SizeInfo
                                {
                                    Width = keyValue.Value.X,

@@ -294,11 +294,11 @@ namespace Syncfusion.Blazor.TreeMap.Internal
         private static SizeInfo GetCharSize(char character, FontSetting style)
         {
             FontInfo fontInfo = new FontInfo();
-            // The per-character size cache is shared through a static on the renderer and is
-            // created lazily on first use.
+            // The per-character size cache is shared through a static on the renderer by every
+            // instance, so it is a concurrent dictionary, and is created lazily on first use.
             if (TreeMapRenderer.SizePerCharacter == null)
             {
-                TreeMapRenderer.SizePerCharacter = new Dictionary<string, SizeInfo>();
+                TreeMapRenderer.SizePerCharacter = new System.Collections.Concurrent.ConcurrentDictionary<string, SizeInfo>();
             }
 
             // To find the size of a text, every letter in the text is separated and it's size is calculated.Lengthand height is found by iteration.

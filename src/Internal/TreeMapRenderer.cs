@@ -31,7 +31,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
         /// <summary>
         /// Gets the size per character
         /// </summary>
-        internal static Dictionary<string, SizeInfo> SizePerCharacter { get; set; } = new Dictionary<string, SizeInfo>();
+        internal static System.Collections.Concurrent.ConcurrentDictionary<string, SizeInfo> SizePerCharacter { get; set; } = new System.Collections.Concurrent.ConcurrentDictionary<string, SizeInfo>();
 
         /// <summary>
         /// Gets or sets an element to denote comparison
