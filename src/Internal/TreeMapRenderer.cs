@@ -828,7 +828,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                     item.ProcessedData = item;
                     item.IsDrilled = false;
                     (dataSource as IDictionary<string, object>).TryGetValue(Parent.WeightValuePath, out object size);
-                    double itemSize = double.TryParse(size.ToString(), out itemSize) ? itemSize : 0;
+                    double itemSize = double.TryParse(size?.ToString(), out itemSize) ? itemSize : 0;
                     item.Weight = itemSize;
                     // Recursion stops where a record has no nested sequence; children are then
                     // null, not an empty list.
@@ -876,13 +876,12 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                         }
                     }
                     expandos.Add(expandoDictionary as ExpandoObject);
-                    // An index is recorded for nested records too, so DataSourceIndexes can hold
-                    // more entries than there are top-level records.
-                    DataSourceIndexes.Add(dataSourceIndex);
-                    // Only the outer call moves the index on, so each top-level record and all its
+                    // Only the outer call records the index and moves it on, so DataSourceIndexes
+                    // holds one entry per top-level record, and each top-level record and all its
                     // nested records share one index.
                     if (index == null)
                     {
+                        DataSourceIndexes.Add(dataSourceIndex);
                         dataSourceIndex++;
                     }
                 }
