@@ -1433,8 +1433,7 @@ namespace Syncfusion.Blazor.TreeMap
                     this.isStaticLevel = false;
                 }
 
-                // Throws when there are no levels and LeafItemSettings is null.
-                if ((this.Levels != null && this.Levels.Count > 0) || (this.LeafItemSettings.ColorMapping != null && this.LeafItemSettings.ColorMapping.Count > 0))
+                if ((this.Levels != null && this.Levels.Count > 0) || (this.LeafItemSettings?.ColorMapping != null && this.LeafItemSettings.ColorMapping.Count > 0))
                 {
                     if (!this.isStaticLevel)
                     {

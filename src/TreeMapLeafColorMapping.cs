@@ -54,8 +54,8 @@ namespace Syncfusion.Blazor.TreeMap
         protected override async Task OnInitializedAsync()
         {
             await base.OnInitializedAsync();
-            // Appends to the container's list. Nothing removes entries, so the list order follows
-            // the order in which mappings are initialized.
+            // Appends to the container's list, so the list order follows the order in which
+            // mappings are initialized; disposal takes the mapping out again.
             Parent.UpdateChildProperty(this);
         }
 
@@ -134,6 +134,8 @@ namespace Syncfusion.Blazor.TreeMap
             base.Dispose(disposing);
             if (disposing)
             {
+                // A mapping taken out of the markup leaves the list the TreeMap colours by.
+                Parent?.Parent?.ColorMapping?.Remove(this);
                 Parent = null;
                 BaseParent = null;
                 ChildContent = null;

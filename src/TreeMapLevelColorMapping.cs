@@ -137,6 +137,8 @@ namespace Syncfusion.Blazor.TreeMap
             base.Dispose(disposing);
             if (disposing)
             {
+                // A mapping taken out of the markup leaves the list the TreeMap colours by.
+                Parent?.Parent?.ColorMapping?.Remove(this);
                 Parent = null;
                 BaseParent = null;
                 // Both the parameter and the stored copy are cleared together, so they still
