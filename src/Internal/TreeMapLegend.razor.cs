@@ -90,8 +90,8 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                         {
                             selectedItem.BorderColor = legendItem.ShapeBorder.Color != null ? legendItem.ShapeBorder.Color : string.Empty;
                             selectedItem.BorderWidth = legendItem.ShapeBorder.Width;
-                            legendItem.ShapeBorder.Color = this.TreeMap.SelectionSettings.Border.Color != null ? this.TreeMap.SelectionSettings.Border.Color : string.Empty;
-                            legendItem.ShapeBorder.Width = this.TreeMap.SelectionSettings.Border.Width;
+                            legendItem.ShapeBorder.Color = this.TreeMap.SelectionSettings.Border != null && this.TreeMap.SelectionSettings.Border.Color != null ? this.TreeMap.SelectionSettings.Border.Color : string.Empty;
+                            legendItem.ShapeBorder.Width = this.TreeMap.SelectionSettings.Border != null ? this.TreeMap.SelectionSettings.Border.Width : 0;
                         }
                         selectedItem.Fill = legendItem.Fill != null ? legendItem.Fill : string.Empty;
                         selectedItem.Opacity = legendItem.Opacity;
