@@ -58,7 +58,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                             "ID", Parent.ID + "Title_Tooltip"
                         },
                         {
-                            "Style", "border:1px solid rgb(112, 112, 112); width:" + width.ToString() + "px; color: black; font-size: 12px; background-color: rgb(255, 255, 255); padding:2px; text-align: center;"
+                            "Style", "border:1px solid rgb(112, 112, 112); width:" + width.ToString(culture) + "px; color: black; font-size: 12px; background-color: rgb(255, 255, 255); padding:2px; text-align: center;"
                         }
                     };
                     __builder.AddMultipleAttributes(seq++, titleAttributes);
@@ -72,7 +72,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                             "ID", Parent.ID + "Legend_Title_Tooltip"
                         },
                         {
-                            "Style", "border:1px solid rgb(112, 112, 112); width:" + width.ToString() + "px; color: black; font-size: 12px; background-color: rgb(255, 255, 255); padding:2px;"
+                            "Style", "border:1px solid rgb(112, 112, 112); width:" + width.ToString(culture) + "px; color: black; font-size: 12px; background-color: rgb(255, 255, 255); padding:2px;"
                         }
                     };
                     __builder.AddMultipleAttributes(seq++, legendTitleAttribute);
@@ -86,7 +86,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                             "ID", Parent.ID + "Legend_Text_Tooltip"
                         },
                         {
-                            "Style", "border:1px solid rgb(112, 112, 112); text-align: center; width:" + width.ToString() + "px; color: black; font-size: 12px; background-color: rgb(255, 255, 255); padding:2px;"
+                            "Style", "border:1px solid rgb(112, 112, 112); text-align: center; width:" + width.ToString(culture) + "px; color: black; font-size: 12px; background-color: rgb(255, 255, 255); padding:2px;"
                         }
                     };
                     __builder.AddMultipleAttributes(seq++, legendTextAttribute);
@@ -339,9 +339,9 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                 return;
             }
 
-            // A configured template takes priority over the title and legend types, so those
-            // branches are reached only when no template is set.
-            if (Parent.TooltipSettings != null && Parent.TooltipSettings.TooltipTemplate != null)
+            // A configured template is used for items; the title and legend types keep their own
+            // elements.
+            if (Parent.TooltipSettings != null && Parent.TooltipSettings.TooltipTemplate != null && string.IsNullOrEmpty(Parent.TooltipType))
             {
                 // Each branch uses its own fixed sequence numbers, so the render diff can tell the
                 // branches apart when the tooltip switches between them.
@@ -356,7 +356,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
             else if (Parent.TooltipType == "Title")
             {
                 var size = Parent.Renderer.AreaRect;
-                string titleStyle = "position: absolute;top: " + size.Y.ToString() + "px; left: " + size.X.ToString() + "px; ";
+                string titleStyle = "position: absolute;top: " + size.Y.ToString(culture) + "px; left: " + size.X.ToString(culture) + "px; ";
                 builder.OpenElement(4, "div");
                 builder.AddAttribute(5, "id", Parent.Renderer.RenderID + "_Title_Tooltip");
                 builder.AddAttribute(6, "style", titleStyle);
@@ -366,7 +366,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
             else if (Parent.TooltipType == "LegendTitle")
             {
                 // The legend tooltip is drawn 5 pixels below the pointer.
-                string legendTitleStyle = "position: absolute; top: " + (location.Y + 5).ToString() + "px; left: " + location.X.ToString() + "px; ";
+                string legendTitleStyle = "position: absolute; top: " + (location.Y + 5).ToString(culture) + "px; left: " + location.X.ToString(culture) + "px; ";
                 builder.OpenElement(8, "div");
                 builder.AddAttribute(9, "id", Parent.Renderer.RenderID + "_Legend_Title_Tooltip");
                 builder.AddAttribute(10, "style", legendTitleStyle);
@@ -375,7 +375,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
             }
             else if (Parent.TooltipType == "LegendText")
             {
-                string legendTextStyle = "position: absolute; top: " + (location.Y + 5).ToString() + "px; left: " + location.X.ToString() + "px; ";
+                string legendTextStyle = "position: absolute; top: " + (location.Y + 5).ToString(culture) + "px; left: " + location.X.ToString(culture) + "px; ";
                 builder.OpenElement(12, "div");
                 builder.AddAttribute(13, "id", Parent.Renderer.RenderID + "_Legend_Text_Tooltip");
                 builder.AddAttribute(14, "style", legendTextStyle);

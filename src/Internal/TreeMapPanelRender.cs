@@ -565,7 +565,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                     // with no size keeps the FontSetting default.
                     textStyle.Size = !string.IsNullOrEmpty(itemFont?.Size) ? itemFont.Size : isLeafLevelItem ? (!string.IsNullOrEmpty(Render.ThemeStyle.LabelFontSize) ? Render.ThemeStyle.LabelFontSize : "12px") : textStyle.Size;
                     textStyle.FontFamily = itemFont != null ? textStyle.FontFamily : !string.IsNullOrEmpty(Render.ThemeStyle.LabelFontFamily) ? Render.ThemeStyle.LabelFontFamily : textStyle.FontFamily;
-                    textStyle.FontWeight = !string.IsNullOrEmpty(Render.ThemeStyle.FontWeight) ? Render.ThemeStyle.FontWeight : textStyle.FontWeight;
+                    textStyle.FontWeight = itemFont != null ? textStyle.FontWeight : !string.IsNullOrEmpty(Render.ThemeStyle.FontWeight) ? Render.ThemeStyle.FontWeight : textStyle.FontWeight;
                     if (item.IsLeafItem && parent.LeafItemSettings != null && parent.LeafItemSettings.Border != null)
                     {
                         item.Border = new BorderSetting()
