@@ -139,7 +139,7 @@ namespace Syncfusion.Blazor.TreeMap
                         __builder2.AddAttribute(33, "width", border.Width.ToString(this.culture));
                         __builder2.AddAttribute(34, "fill", border.Fill);
                         __builder2.AddAttribute(35, "stroke", border.Stroke);
-                        __builder2.AddAttribute(36, "stroke-width", border.Strokewidth.ToString(this.culture));
+                        __builder2.AddAttribute(36, "stroke-width", border.StrokeWidth.ToString(this.culture));
                         __builder2.AddAttribute(37, "opacity", "1");
                         __builder2.AddAttribute(38, "role");
                         __builder2.CloseElement();
@@ -202,7 +202,7 @@ namespace Syncfusion.Blazor.TreeMap
                             {
                                 __builder2.OpenElement(73, "g");
                                 __builder2.AddAttribute(74, "id", ID + item.ID + "_Group");
-                                __builder2.AddAttribute(75, "tabindex", item.TablIndex);
+                                __builder2.AddAttribute(75, "tabindex", item.TabIndex);
                                 __builder2.AddAttribute(76, "aria-label", item.Name);
                                 __builder2.AddAttribute(77, "style", "outline:none;");
                                 // Static rendering has no interactivity, so items never claim the

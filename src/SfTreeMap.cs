@@ -332,7 +332,7 @@ namespace Syncfusion.Blazor.TreeMap
         /// Static, so it is shared by every treemap in the process: a font key measured once is
         /// never measured again, even by another instance.
         /// </summary>
-        private static List<string>? chartFontKeys = new List<string>();
+        private static List<string>? measuredFontKeys = new List<string>();
 
         private string? breadcrumbConnector;
 
@@ -690,15 +690,15 @@ namespace Syncfusion.Blazor.TreeMap
             List<string>? list = new List<string>();
             // The key list is shared by every instance, so circuits rendering at the same time
             // take turns with it.
-            lock (chartFontKeys!)
+            lock (measuredFontKeys!)
             {
                 foreach (var key in this.fontKeys)
                 {
                     // Only keys not yet measured by any instance are sent to the client.
-                    if (!chartFontKeys!.Contains(key))
+                    if (!measuredFontKeys!.Contains(key))
                     {
                         list.Add(key);
-                        chartFontKeys.Add(key);
+                        measuredFontKeys.Add(key);
                     }
                 }
             }

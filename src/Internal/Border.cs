@@ -17,7 +17,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
 
         internal string Stroke { get; set; }
 
-        internal double Strokewidth { get; set; }
+        internal double StrokeWidth { get; set; }
 
         internal double Width { get; set; }
 

@@ -140,7 +140,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
         /// <summary>
         /// Gets the tabIndex.
         /// </summary>
-        internal int TablIndex { get; set; }
+        internal int TabIndex { get; set; }
 
         /// <summary>
         /// Gets the visiblity value.
@@ -681,7 +681,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
         /// <summary>
         /// Stroke width and opacity default to 0, and the strings default to null.
         /// </summary>
-        internal double StokeWidth { get; set; }
+        internal double StrokeWidth { get; set; }
 
         internal string Fill { get; set; }
 

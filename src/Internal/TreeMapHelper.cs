@@ -62,14 +62,14 @@ namespace Syncfusion.Blazor.TreeMap.Internal
         /// <param name="b">The b.</param>
         private static string RgbToHex(int r, int g, int b)
         {
-            return "#" + ComponetToHex(r) + ComponetToHex(g) + ComponetToHex(b);
+            return "#" + ComponentToHex(r) + ComponentToHex(g) + ComponentToHex(b);
         }
         
         /// <summary>
         /// Conversion of RGB color hexadecimal.
         /// </summary>
         /// <param name="r">The r.</param>
-        private static string ComponetToHex(int r)
+        private static string ComponentToHex(int r)
         {
             // Base-16 text is lowercase with no padding, so a single digit gets a leading zero to
             // keep each channel two characters long; values outside 0-255 do not give two digits.

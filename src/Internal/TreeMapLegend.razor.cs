@@ -437,7 +437,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                 Width = legendItemRect.Width + 20 + 0,
                 Height = legendItemRect.Height + ((this.TreeMap.LegendSettings.Position == LegendPosition.Left || this.TreeMap.LegendSettings.Position == LegendPosition.Right) && (this.TreeMap.LegendSettings.Orientation == LegendOrientation.Vertical && this.TreeMap.LegendSettings.Mode == LegendMode.Interactive && this.TreeMap.LegendSettings.Border.Width <= 0) ? 0 : (20 + titleHeight.Height)) + (this.TreeMap.LegendSettings.Mode == LegendMode.Interactive ? 0 : (page != 0 ? 10 : 0)),
                 Fill = this.TreeMap.LegendSettings.Background,
-                Strokewidth = this.TreeMap.LegendSettings.Border != null ? this.TreeMap.LegendSettings.Border.Width : this.TreeMap.Renderer.ThemeStyle.LegendBorderWidth,
+                StrokeWidth = this.TreeMap.LegendSettings.Border != null ? this.TreeMap.LegendSettings.Border.Width : this.TreeMap.Renderer.ThemeStyle.LegendBorderWidth,
                 Stroke = this.TreeMap.LegendSettings.Border != null && !string.IsNullOrEmpty(this.TreeMap.LegendSettings.Border.Color) ? this.TreeMap.LegendSettings.Border.Color : (!string.IsNullOrEmpty(this.TreeMap.Renderer.ThemeStyle.LegendBorderColor) ? this.TreeMap.Renderer.ThemeStyle.LegendBorderColor : "#808080")
             };
 
@@ -1368,7 +1368,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                         __builder.AddAttribute(19, "width", this.legendBorder.Width.ToString(culture));
                         __builder.AddAttribute(20, "fill", this.legendBorder.Fill);
                         __builder.AddAttribute(21, "stroke", this.legendBorder.Stroke);
-                        __builder.AddAttribute(22, "stroke-width", this.legendBorder.Strokewidth.ToString(culture));
+                        __builder.AddAttribute(22, "stroke-width", this.legendBorder.StrokeWidth.ToString(culture));
                         __builder.AddAttribute(23, "opacity", "1");
                         __builder.CloseElement();
                     }

@@ -631,7 +631,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                     if (!itemArgs.Cancel)
                     {
                         item.Path = helper.GetPath(rect);
-                        item.TablIndex = Render.ElementIndex;
+                        item.TabIndex = Render.ElementIndex;
                         // Changed text has its ${field} placeholders filled from the item's data.
                         if (itemArgs.Text != renderText)
                         {

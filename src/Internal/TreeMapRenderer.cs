@@ -251,7 +251,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                     Width = AvailableSize.Width - borderWidth,
                     Stroke = (Parent.Border != null) ? Parent.Border.Color : "transparent",
                     Fill = (!string.IsNullOrEmpty(Parent.Background)) ? Parent.Background : this.ThemeStyle.BackgroundColor,
-                    Strokewidth = borderWidth
+                    StrokeWidth = borderWidth
                 };
             }
         }
@@ -998,7 +998,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                     TreeMapTitle = new Title
                     {
                         X = calculatedBounds.X,
-                        Y = calculatedBounds.Y + ((this.TreeMapBorder != null) ? this.TreeMapBorder.Strokewidth + 1 : 1),
+                        Y = calculatedBounds.Y + ((this.TreeMapBorder != null) ? this.TreeMapBorder.StrokeWidth + 1 : 1),
                         Font = font,
                         Text = currentTextValue,
                         ID = "_TreeMap_" + type,
