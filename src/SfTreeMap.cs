@@ -632,12 +632,12 @@ namespace Syncfusion.Blazor.TreeMap
             // client.
             if (EnableDrillDown)
             {
-                Dictionary<string, object?> botEventArgs = new ()
+                Dictionary<string, object?> propertyValues = new ()
                 {
                     { "enableDrillDown", EnableDrillDown },
                     { "levelCount", Levels != null ? Levels.Count : 0 },
                 };
-                await this.InvokeMethod("sfBlazor.Treemap.updateProperty", this.ID, botEventArgs);
+                await this.InvokeMethod("sfBlazor.Treemap.updateProperty", this.ID, propertyValues);
             }
         }
 
@@ -710,11 +710,11 @@ namespace Syncfusion.Blazor.TreeMap
                 string? strValues = await this.InvokeMethod<string>("sfBlazor.getCharCollectionSize", false, list);
                 if (!string.IsNullOrEmpty(strValues))
                 {
-                    var obj = JsonSerializer.Deserialize<List<Dictionary<string, Rect>>>(strValues);
-                    for (int i = 0; i < obj?.Count; i++)
+                    var charSizes = JsonSerializer.Deserialize<List<Dictionary<string, Rect>>>(strValues);
+                    for (int i = 0; i < charSizes?.Count; i++)
                     {
                         // The result order matches the list of keys that were sent.
-                        obj[i].ToList().ForEach(keyValue =>
+                        charSizes[i].ToList().ForEach(keyValue =>
                            TreeMapRenderer.SizePerCharacter.TryAdd(
                                keyValue.Key + "_" + list[i],
                                new SizeInfo
@@ -1262,10 +1262,10 @@ namespace Syncfusion.Blazor.TreeMap
                     // Set orientation
                     document.PageSettings.Orientation = orientation;
                     PdfGraphics graphics = document.Pages.Add().Graphics;
-                    using PdfBitmap image1 = new PdfBitmap(imageStream);
+                    using PdfBitmap bitmap = new PdfBitmap(imageStream);
                     // Drawn at the page origin at native size; the image is not scaled to fit the
                     // page.
-                    graphics.DrawImage(image1, 0, 0);
+                    graphics.DrawImage(bitmap, 0, 0);
                     using MemoryStream stream = new MemoryStream();
                     document.Save(stream);
                     stream.Position = 0;
@@ -1686,14 +1686,14 @@ namespace Syncfusion.Blazor.TreeMap
         internal void GetContainerSize(double height, double width, bool isCDNScript = false)
         {
             double strWidth = this.Renderer!.Helper.StringToNumber(this.Width!, width, isCDNScript);
-            double strheight = this.Renderer!.Helper.StringToNumber(this.Height!, height, isCDNScript);
+            double strHeight = this.Renderer!.Helper.StringToNumber(this.Height!, height, isCDNScript);
             // A NaN result means the Width string could not be used; the measured width is then
             // taken, with 650 when that is 0 or less.
             double avWidth = strWidth.Equals(double.NaN) ? (width <= 0 ? 650 : width) : strWidth;
             // Unlike width, any measured height up to 450 becomes 450, so the height is at least
             // 450 unless Height is given.
-            double avheight = strheight.Equals(double.NaN) ? (height <= 450 ? 450 : height) : strheight;
-            this.Renderer.AvailableSize = new SizeInfo() { Width = avWidth, Height = avheight };
+            double avHeight = strHeight.Equals(double.NaN) ? (height <= 450 ? 450 : height) : strHeight;
+            this.Renderer.AvailableSize = new SizeInfo() { Width = avWidth, Height = avHeight };
         }
 
         internal void GetSvgStyle()

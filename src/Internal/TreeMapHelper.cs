@@ -121,20 +121,20 @@ namespace Syncfusion.Blazor.TreeMap.Internal
             // digits throws here or in the parses below.
             string b = nextColor.Split("#")[1];
             string a = prevColor.Split("#")[1];
-            int ar = int.Parse(a.AsSpan(0, 2), NumberStyles.AllowHexSpecifier);
-            int br = int.Parse(a.AsSpan(2, 2), NumberStyles.AllowHexSpecifier);
-            int cr = int.Parse(a.AsSpan(4, 2), NumberStyles.AllowHexSpecifier);
-            int dr = int.Parse(b.AsSpan(0, 2), NumberStyles.AllowHexSpecifier);
-            int er = int.Parse(b.AsSpan(2, 2), NumberStyles.AllowHexSpecifier);
-            int fr = int.Parse(b.AsSpan(4, 2), NumberStyles.AllowHexSpecifier);
+            int prevRed = int.Parse(a.AsSpan(0, 2), NumberStyles.AllowHexSpecifier);
+            int prevGreen = int.Parse(a.AsSpan(2, 2), NumberStyles.AllowHexSpecifier);
+            int prevBlue = int.Parse(a.AsSpan(4, 2), NumberStyles.AllowHexSpecifier);
+            int nextRed = int.Parse(b.AsSpan(0, 2), NumberStyles.AllowHexSpecifier);
+            int nextGreen = int.Parse(b.AsSpan(2, 2), NumberStyles.AllowHexSpecifier);
+            int nextBlue = int.Parse(b.AsSpan(4, 2), NumberStyles.AllowHexSpecifier);
 
-            int r = GetPercentage(percent, ar, dr);
-            int g = GetPercentage(percent, br, er);
-            int bn = GetPercentage(percent, cr, fr);
+            int red = GetPercentage(percent, prevRed, nextRed);
+            int green = GetPercentage(percent, prevGreen, nextGreen);
+            int blue = GetPercentage(percent, prevBlue, nextBlue);
 
             // Channels outside 0-255, which a percent outside 0-1 can produce, make Color.FromArgb
             // throw.
-            return Color.FromArgb(r, g, bn);
+            return Color.FromArgb(red, green, blue);
         }
         
         /// <summary>
@@ -253,7 +253,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
             // laid-out row removed.
             Rect container = ConvertToContainer(rect);
 
-            double type1 = 0;
+            double stripWidth = 0;
             double rowWidth;
 
             // The row is cut along the shorter side: a wide area loses a vertical strip of width
@@ -261,11 +261,11 @@ namespace Syncfusion.Blazor.TreeMap.Internal
             // E.g. a 200x100 area with sumVal 5000 loses a strip 50 wide.
             if (container.Width >= container.Height)
             {
-                type1 = sumVal / container.Height;
-                rowWidth = container.Width - type1;
+                stripWidth = sumVal / container.Height;
+                rowWidth = container.Width - stripWidth;
                 return ConvertToRect(new Rect()
                 {
-                    X = container.X + type1,
+                    X = container.X + stripWidth,
                     Y = container.Y,
                     Width = rowWidth,
                     Height = container.Height
@@ -273,12 +273,12 @@ namespace Syncfusion.Blazor.TreeMap.Internal
             }
             else
             {
-                double type2 = sumVal / container.Width;
-                double rowHeight = container.Height - type2;
+                double stripHeight = sumVal / container.Width;
+                double rowHeight = container.Height - stripHeight;
                 return ConvertToRect(new Rect()
                 {
                     X = container.X,
-                    Y = container.Y + type2,
+                    Y = container.Y + stripHeight,
                     Width = container.Width,
                     Height = rowHeight
                 });

@@ -673,8 +673,8 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                         var legendItemWidth = orientation == LegendOrientation.Horizontal ? (legendWidth < 0 ? this.TreeMap.Renderer.AreaRect.Width / legendCollection.Count : legendWidth / legendCollection.Count) : (legendWidth < 0 ? 25 : legendWidth);
                         var legendItemHeight = orientation == LegendOrientation.Horizontal ? (legendHeight < 0 ? 25 : legendHeight) : (legendHeight < 0 ? this.TreeMap.Renderer.AreaRect.Height / legendCollection.Count - (this.TreeMap.LegendSettings.Position == LegendPosition.Left || this.TreeMap.LegendSettings.Position == LegendPosition.Right ? 10 : 0) : legendHeight / legendCollection.Count);
                         startY = titleSize.Height + 10;
-                        double startLocation_X = 0;
-                        double startLocation_Y = 0;
+                        double startLocationX = 0;
+                        double startLocationY = 0;
                         var textSize = titleSize;
 
                         for (int i = 0; i < legendCollection.Count; i++)
@@ -724,16 +724,16 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                             }
                             if (i == 0)
                             {
-                                startLocation_X = orientation == LegendOrientation.Horizontal ? startX : (this.TreeMap.LegendSettings.LabelPosition == LegendLabelPosition.Auto ? textStartX - (textSize.Width / 2) : startX);
-                                startLocation_Y = orientation == LegendOrientation.Horizontal ? (this.TreeMap.LegendSettings.LabelPosition == LegendLabelPosition.Auto ? startY : textStartY - (textSize.Height / 2)) : startY;
+                                startLocationX = orientation == LegendOrientation.Horizontal ? startX : (this.TreeMap.LegendSettings.LabelPosition == LegendLabelPosition.Auto ? textStartX - (textSize.Width / 2) : startX);
+                                startLocationY = orientation == LegendOrientation.Horizontal ? (this.TreeMap.LegendSettings.LabelPosition == LegendLabelPosition.Auto ? startY : textStartY - (textSize.Height / 2)) : startY;
                             }
                             if (i == legendCollection.Count - 1)
                             {
                                 // The overall bounds are computed once, at the last item, from the
                                 // first item's start and the last item's far edge.
-                                legendWidth = orientation == LegendOrientation.Horizontal ? Math.Abs((startX + legendItemWidth) - startLocation_X) : legendItemWidth + maxTextWidth + 10;
+                                legendWidth = orientation == LegendOrientation.Horizontal ? Math.Abs((startX + legendItemWidth) - startLocationX) : legendItemWidth + maxTextWidth + 10;
 
-                                legendHeight = orientation == LegendOrientation.Horizontal ? legendItemHeight + (maxTextHeight / 2) + 10 : Math.Abs((startY + legendItemHeight) - startLocation_Y);
+                                legendHeight = orientation == LegendOrientation.Horizontal ? legendItemHeight + (maxTextHeight / 2) + 10 : Math.Abs((startY + legendItemHeight) - startLocationY);
                             }
                             var pageInfo = new LegendPageInfo()
                             {
@@ -754,8 +754,8 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                         }
                         this.legendItemRect = new Rect
                         {
-                            X = startLocation_X,
-                            Y = startLocation_Y,
+                            X = startLocationX,
+                            Y = startLocationY,
                             Width = legendWidth,
                             Height = legendHeight
                         };
@@ -831,11 +831,11 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                 {
                     var customData = localData[i].Data;
 
-                    customData.TryGetValue(this.TreeMap.ColorValuePath, out var inItColorValue);
+                    customData.TryGetValue(this.TreeMap.ColorValuePath, out var initialColorValue);
 
                     // parentColor is overwritten on each pass, so it ends with the value from the
                     // last drilled item.
-                    parentColor = this.TreeMap.Palette != null && this.TreeMap.Palette.Length != 0 ? this.TreeMap.Palette[i % this.TreeMap.Palette.Length] : (inItColorValue ?? string.Empty).ToString();
+                    parentColor = this.TreeMap.Palette != null && this.TreeMap.Palette.Length != 0 ? this.TreeMap.Palette[i % this.TreeMap.Palette.Length] : (initialColorValue ?? string.Empty).ToString();
                 }
                 this.TreeMap.Renderer.PanelRender.CurrentLevel = this.TreeMap.InitialDrillDown.GroupIndex;
                 localData = localData.FirstOrDefault().Children;
@@ -1027,7 +1027,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                         var x2 = this.TreeMap.LegendSettings.Position == LegendPosition.Top || this.TreeMap.LegendSettings.Position == LegendPosition.Bottom ? "100%" : "0";
                         var y2 = this.TreeMap.LegendSettings.Position == LegendPosition.Top || this.TreeMap.LegendSettings.Position == LegendPosition.Bottom ? "0" : "100%";
 
-                        var gradient_param = new GradientBounds()
+                        var gradientBounds = new GradientBounds()
                         {
                             ID = this.TreeMap.Renderer.RenderID + "_groupIndex_" + data[i].GroupIndex.ToString() + "_colorIndex_" + gradientCount.ToString(),
                             X1 = "0",
@@ -1036,8 +1036,8 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                             Y2 = y2,
                             Panel = gradientStopElement
                         };
-                        this.gradientElement.Add(gradient_param);
-                        gradientElement = gradient_param;
+                        this.gradientElement.Add(gradientBounds);
+                        gradientElement = gradientBounds;
                         gradientCount++;
                     }
                     // When RemoveDuplicateLegend is set, a label already in the collection is not
@@ -1153,11 +1153,11 @@ namespace Syncfusion.Blazor.TreeMap.Internal
             }
         }
 
-        internal async System.Threading.Tasks.Task ChangeNextPage(string elemetID)
+        internal async System.Threading.Tasks.Task ChangeNextPage(string elementId)
         {
             // The page moves by one in the direction of the clicked arrow and is held within 0 and
             // the last page.
-            currentPage = elemetID.Contains("_Right_Page", comparison) ? ((currentPage != pageCollection.Count - 1) ? currentPage + 1 : currentPage) : ((currentPage != 0) ? currentPage - 1 : currentPage);
+            currentPage = elementId.Contains("_Right_Page", comparison) ? ((currentPage != pageCollection.Count - 1) ? currentPage + 1 : currentPage) : ((currentPage != 0) ? currentPage - 1 : currentPage);
             this.LegendItems = new List<LegendInfo>();
             await DrawLegend();
             StateHasChanged();
@@ -1527,9 +1527,9 @@ namespace Syncfusion.Blazor.TreeMap.Internal
 
                     if (pagingInfo != null)
                     {
-                        var page_left = pagingInfo.LeftPage;
-                        var page_right = pagingInfo.RightPage;
-                        var page_text = pagingInfo.PageText;
+                        var leftPage = pagingInfo.LeftPage;
+                        var rightPage = pagingInfo.RightPage;
+                        var pageText = pagingInfo.PageText;
                         {
                             __builder.OpenElement(120, "g");
                             __builder.AddAttribute(121, "id", renderID + "_Legend_Paging_Group");
@@ -1551,11 +1551,11 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                                     {
                                         __builder.OpenElement(132, "rect");
                                         __builder.AddAttribute(133, "id", renderID + "_Left_Page_Rect");
-                                        __builder.AddAttribute(134, "x", page_left.X.ToString(culture));
-                                        __builder.AddAttribute(135, "y", page_left.Y.ToString(culture));
-                                        __builder.AddAttribute(136, "height", page_left.Height.ToString(culture));
+                                        __builder.AddAttribute(134, "x", leftPage.X.ToString(culture));
+                                        __builder.AddAttribute(135, "y", leftPage.Y.ToString(culture));
+                                        __builder.AddAttribute(136, "height", leftPage.Height.ToString(culture));
                                         __builder.AddAttribute(137, "tabindex", this.pagingInfo.LeftTabIndex);
-                                        __builder.AddAttribute(138, "width", page_left.Width.ToString(culture));
+                                        __builder.AddAttribute(138, "width", leftPage.Width.ToString(culture));
                                         __builder.AddAttribute(139, "fill", this.pagingInfo.RectFill);
                                         __builder.AddAttribute(140, "opacity", "1");
                                         __builder.CloseElement();
@@ -1581,10 +1581,10 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                                         __builder.OpenElement(152, "rect");
                                         __builder.AddAttribute(153, "id", renderID + "_Right_Page_Rect");
                                         __builder.AddAttribute(154, "tabindex", this.pagingInfo.RightTabIndex);
-                                        __builder.AddAttribute(155, "x", page_right.X.ToString(culture));
-                                        __builder.AddAttribute(156, "y", page_right.Y.ToString(culture));
-                                        __builder.AddAttribute(157, "height", page_right.Height);
-                                        __builder.AddAttribute(158, "width", page_right.Width);
+                                        __builder.AddAttribute(155, "x", rightPage.X.ToString(culture));
+                                        __builder.AddAttribute(156, "y", rightPage.Y.ToString(culture));
+                                        __builder.AddAttribute(157, "height", rightPage.Height);
+                                        __builder.AddAttribute(158, "width", rightPage.Width);
                                         __builder.AddAttribute(159, "fill", this.pagingInfo.RectFill);
                                         __builder.AddAttribute(160, "opacity", "1");
                                         __builder.CloseElement();
@@ -1594,19 +1594,19 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                                 __builder.AddMarkupContent(161, "\r\n                ");
                                 {
                                     __builder.OpenElement(162, "text");
-                                    __builder.AddAttribute(163, "id", page_text.ID);
-                                    __builder.AddAttribute(164, "x", page_text.X.ToString(culture));
-                                    __builder.AddAttribute(165, "y", page_text.Y.ToString(culture));
+                                    __builder.AddAttribute(163, "id", pageText.ID);
+                                    __builder.AddAttribute(164, "x", pageText.X.ToString(culture));
+                                    __builder.AddAttribute(165, "y", pageText.Y.ToString(culture));
                                     __builder.AddAttribute(166, "fill", this.pagingInfo.Fill);
                                     __builder.AddAttribute(167, "font-size", "13px");
-                                    __builder.AddAttribute(168, "font-style", page_text.Font.FontStyle);
-                                    __builder.AddAttribute(169, "aria-label", page_text.Text);
+                                    __builder.AddAttribute(168, "font-style", pageText.Font.FontStyle);
+                                    __builder.AddAttribute(169, "aria-label", pageText.Text);
                                     __builder.AddAttribute(170, "role", "region");
-                                    __builder.AddAttribute(171, "font-family", page_text.Font.FontFamily);
-                                    __builder.AddAttribute(172, "font-weight", page_text.Font.FontWeight);
+                                    __builder.AddAttribute(171, "font-family", pageText.Font.FontFamily);
+                                    __builder.AddAttribute(172, "font-weight", pageText.Font.FontWeight);
                                     __builder.AddAttribute(173, "text-anchor", "middle");
                                     __builder.AddAttribute(174, "opacity", "1");
-                                    __builder.AddContent(175, page_text.Text);
+                                    __builder.AddContent(175, pageText.Text);
                                     __builder.CloseElement();
                                 }
                             }

@@ -790,11 +790,11 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                 List<string> collection = new List<string>();
                 for (int j = 0; j < spanText.Length; j++)
                 {
-                    string ss = helper.TrimText(rect.Width - 5, spanText[j], textStyle);
-                    availableSize = helper.MeasureTextSize(ss, textStyle);
+                    string trimmedText = helper.TrimText(rect.Width - 5, spanText[j], textStyle);
+                    availableSize = helper.MeasureTextSize(trimmedText, textStyle);
                     labelHeight += availableSize.Height;
                     width.Add(availableSize.Width);
-                    collection.Add(ss);
+                    collection.Add(trimmedText);
                 }
 
                 splitedText = collection;
