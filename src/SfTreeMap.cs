@@ -1254,9 +1254,8 @@ namespace Syncfusion.Blazor.TreeMap
             // The PNG bytes follow "base64," in the data URL; a result without that marker throws
             // here.
             byte[] bytes = Convert.FromBase64String(image.Split("base64,")[1]);
-            using (MemoryStream initialStream = new MemoryStream(bytes))
+            using (MemoryStream imageStream = new MemoryStream(bytes))
             {
-                Stream imageStream = initialStream;
                 using (PdfDocument document = new PdfDocument())
                 {
                     // Set orientation

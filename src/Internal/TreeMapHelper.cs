@@ -1281,7 +1281,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                 {
                     // Linear from MinOpacity at the start to MaxOpacity at the end, e.g. 0.2 to 1
                     // at the midpoint gives 0.6.
-                    opacity = (double)((percentage.Value) * (colorMapping.MaxOpacity - colorMapping.MinOpacity) + colorMapping.MinOpacity);
+                    opacity = (percentage.Value) * (colorMapping.MaxOpacity - colorMapping.MinOpacity) + colorMapping.MinOpacity;
                 }
             }
 

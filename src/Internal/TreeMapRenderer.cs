@@ -801,9 +801,8 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                 }
                 foreach (ExpandoObject datas in (value).FirstOrDefault() as IEnumerable<object>)
                 {
-                    var dataSource = datas;
                     DataInfo item = new DataInfo();
-                    (dataSource as IDictionary<string, object>).TryGetValue(labelPath, out object path);
+                    (datas as IDictionary<string, object>).TryGetValue(labelPath, out object path);
                     item.Name = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", path);
                     // Top-level items use their own name; deeper items add their name to the
                     // parent's path with '#'.
@@ -827,7 +826,7 @@ namespace Syncfusion.Blazor.TreeMap.Internal
                     item.Data = datas;
                     item.ProcessedData = item;
                     item.IsDrilled = false;
-                    (dataSource as IDictionary<string, object>).TryGetValue(Parent.WeightValuePath, out object size);
+                    (datas as IDictionary<string, object>).TryGetValue(Parent.WeightValuePath, out object size);
                     double itemSize = double.TryParse(size?.ToString(), out itemSize) ? itemSize : 0;
                     item.Weight = itemSize;
                     // Recursion stops where a record has no nested sequence; children are then
